@@ -1,0 +1,64 @@
+using UnityEngine;
+using Heyzap;
+
+[System.Serializable]
+public partial class heyzap_meditation : MonoBehaviour
+{
+		public heyzap_meditation ()
+		{
+		}
+		
+		public void Start()
+		{
+			HeyzapAds.Start("YOUR_HEYZAP_PUBLISHER_ID",0);
+		}
+		
+		public void Update()
+		{
+			// Polled every frame so the video shows as soon as it loads after ShowVideo; bool_ is
+			// cleared first so each request shows at most once.
+			if(HZVideoAd.IsAvailable() && bool_){
+				bool_=false;
+				HZVideoAd.Show();
+			}	
+		}
+		
+		public void ShowBanner()
+		{
+			Debug.Log("Banner");
+			HZBannerShowOptions options = new HZBannerShowOptions();
+			options.Position = "top";
+			HZBannerAd.ShowWithOptions(options);
+		}
+		
+		public void ShowInter()
+		{
+			HZInterstitialAd.Show();
+		}
+		
+		public void ShowVideo()
+		{
+			// Arms the Update poll before the fetch, so a video that loads at any later frame is
+			// still shown.
+			bool_=true;			
+			HZVideoAd.Fetch();		
+		}
+		
+		public void IncentiveADS()
+		{
+			HZIncentivizedAd.Fetch();
+			// Shows only if an ad is available at this check.
+			if(HZIncentivizedAd.IsAvailable())
+				HZIncentivizedAd.Show();					
+		}
+		
+		public void TestSuit()
+		{
+			HeyzapAds.ShowMediationTestSuite ();
+		}
+		
+		public void hidebanner()
+		{
+			HZBannerAd.Hide ();
+		}		
+}
