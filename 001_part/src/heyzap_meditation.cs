@@ -4,6 +4,8 @@ using Heyzap;
 [System.Serializable]
 public partial class heyzap_meditation : MonoBehaviour
 {
+		bool bool_;
+
 		public heyzap_meditation ()
 		{
 		}
