@@ -1,5 +1,5 @@
 // Stand-in for the Heyzap ad SDK (ad services are not rebuilt): the calls the scripts make, each
-// printed through Debug.Log. Fetch makes an ad available and Show uses it up.
+// printed through Debug.Log. A fetch makes an ad available from the next frame, and Show uses it up.
 using UnityEngine;
 
 namespace Heyzap
@@ -28,14 +28,19 @@ namespace Heyzap
 
 	public class HZFetchedAd<T>
 	{
-		static bool available;
-		public static void Fetch () { available = true; Debug.Log (typeof (T).Name + " fetched"); }
-		public static bool IsAvailable () { return available; }
+		static int readyFrame = int.MaxValue;
+		public static void Fetch ()
+		{
+			if (!IsAvailable ())
+				readyFrame = Time.frameCount + 1;
+			Debug.Log (typeof (T).Name + " fetched");
+		}
+		public static bool IsAvailable () { return Time.frameCount >= readyFrame; }
 		public static void Show ()
 		{
-			if (available)
+			if (IsAvailable ())
 				Debug.Log (typeof (T).Name + " shown");
-			available = false;
+			readyFrame = int.MaxValue;
 		}
 	}
 

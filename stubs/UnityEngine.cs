@@ -19,6 +19,7 @@ namespace UnityEngine
 		// One frame of 1/60 s: Awake, Start, Update, then one step of each coroutine.
 		public static void Frame (KeyCode pressed = KeyCode.None)
 		{
+			Time.frameCount++;
 			Time.deltaTime = Time.timeScale / 60f;
 			Input.pressed = pressed;
 			IEnumerator[] running = coroutines.ToArray ();
@@ -171,10 +172,11 @@ namespace UnityEngine
 		public Transform GetChild (int index) { return children [index]; }
 	}
 
+	// No speaker here: a sound that starts (or starts again) is printed.
 	public class AudioSource : Behaviour
 	{
 		public bool isPlaying;
-		public void Play () { isPlaying = true; }
+		public void Play () { isPlaying = true; Debug.Log (name + " plays"); }
 		public void Stop () { isPlaying = false; }
 	}
 
@@ -222,6 +224,7 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime, timeScale = 1f;
+		public static int frameCount;
 	}
 
 	public enum KeyCode { None, Escape }

@@ -121,6 +121,8 @@ public class JobTests : SceneTest
 		Do ("wait 1.1", "Escape");
 		Assert.True (Shown (ui.inGamePlayPanel) && !Shown (ui.pausePanel));
 		Assert.Equal (1f, Time.timeScale);
+		Do ("Escape", "wait 1.1", "OnContinue", "Escape");
+		Assert.True (Shown (ui.pausePanel));
 		Do ("OnPause");
 		new GameObject ("Music2").AddComponent<TestPro> ();
 		Do ("wait 0");
@@ -148,7 +150,7 @@ public class JobTests : SceneTest
 		Do ("wait 2");
 		Assert.Equal ("1600", LevelComplete.instance.score.text);
 		Assert.True (StarLit (0) && StarLit (1) && !StarLit (2));
-		Assert.True (SoundManger.instance.starSound.isPlaying);
+		Assert.Equal (2, Count ("StarSound plays"));
 		Assert.Equal (2, PlayerPrefs.GetInt ("Level1"));
 		Assert.Equal (1, PlayerPrefs.GetInt ("LevelCompleted"));
 		Assert.False (Locked (2));

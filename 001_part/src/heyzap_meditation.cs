@@ -4,7 +4,7 @@ using Heyzap;
 [System.Serializable]
 public partial class heyzap_meditation : MonoBehaviour
 {
-		bool bool_;
+		bool bool_, incentive_;
 
 		public heyzap_meditation ()
 		{
@@ -23,6 +23,10 @@ public partial class heyzap_meditation : MonoBehaviour
 				bool_=false;
 				HZVideoAd.Show();
 			}	
+			if(HZIncentivizedAd.IsAvailable() && incentive_){
+				incentive_=false;
+				HZIncentivizedAd.Show();
+			}
 		}
 		
 		public void ShowBanner()
@@ -49,9 +53,12 @@ public partial class heyzap_meditation : MonoBehaviour
 		public void IncentiveADS()
 		{
 			HZIncentivizedAd.Fetch();
-			// Shows only if an ad is available at this check.
+			// Shows at once if an ad is already loaded; otherwise the Update poll shows it when the
+			// fetch completes.
 			if(HZIncentivizedAd.IsAvailable())
 				HZIncentivizedAd.Show();					
+			else
+				incentive_=true;
 		}
 		
 		public void TestSuit()

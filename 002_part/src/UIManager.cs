@@ -339,6 +339,7 @@ public class UIManager : MonoBehaviour
 		// A tiny time scale keeps scaled waits running, so the 0.000001-second wait in
 		// FalseBooleanValue lasts about one real second here.
 		Time.timeScale = 0.000001f;
+		flag = false;
 		pausePanel.gameObject.SetActive (true);
 		inGamePlayPanel.gameObject.SetActive (false);
 	}
@@ -467,21 +468,22 @@ public class UIManager : MonoBehaviour
 			// Stars need strictly more than minScore, minScore+500 and minScore+1000 for this
 			// level. With minScore 2000 and a score of 2600, two stars are lit and 2 is saved.
 			// minScore needs an entry for every level, because currentLevel starts at 1.
-			if(counter>minScore[currentLevel-1])
+			// Each star lights, and plays its sound, once.
+			if(counter>minScore[currentLevel-1] && stars<1)
 			{
 				LevelComplete.instance.stars [0].transform.GetChild (0).gameObject.SetActive (true);
 				LevelComplete.instance.stars [0].transform.GetChild (0).GetComponent<TweenScale> ().Play ();
 				SoundManger.instance.StarSound ();
 				stars = 1;
 			}
-			if(counter>(minScore[currentLevel-1]+500))
+			if(counter>(minScore[currentLevel-1]+500) && stars<2)
 			{
 				LevelComplete.instance.stars [1].transform.GetChild (0).gameObject.SetActive (true);
 				LevelComplete.instance.stars [1].transform.GetChild (0).GetComponent<TweenScale> ().Play ();
 				SoundManger.instance.StarSound ();
 				stars = 2;
 			}
-			if(counter>(minScore[currentLevel-1]+1000))
+			if(counter>(minScore[currentLevel-1]+1000) && stars<3)
 			{
 				LevelComplete.instance.stars [2].transform.GetChild (0).gameObject.SetActive (true);
 				LevelComplete.instance.stars [2].transform.GetChild (0).GetComponent<TweenScale> ().Play ();
