@@ -29,12 +29,7 @@ namespace Heyzap
 	public class HZFetchedAd<T>
 	{
 		static int readyFrame = int.MaxValue;
-		public static void Fetch ()
-		{
-			if (!IsAvailable ())
-				readyFrame = Time.frameCount + 1;
-			Debug.Log (typeof (T).Name + " fetched");
-		}
+		public static void Fetch () { readyFrame = System.Math.Min (readyFrame, Time.frameCount + 1); Debug.Log (typeof (T).Name + " fetched"); }
 		public static bool IsAvailable () { return Time.frameCount >= readyFrame; }
 		public static void Show ()
 		{
