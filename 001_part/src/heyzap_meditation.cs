@@ -4,7 +4,7 @@ using Heyzap;
 [System.Serializable]
 public partial class heyzap_meditation : MonoBehaviour
 {
-		bool bool_, incentive_;
+		bool videoRequested, incentiveRequested;
 
 		public heyzap_meditation ()
 		{
@@ -17,14 +17,14 @@ public partial class heyzap_meditation : MonoBehaviour
 		
 		public void Update()
 		{
-			// Polled every frame so the video shows as soon as it loads after ShowVideo; bool_ is
-			// cleared first so each request shows at most once.
-			if(HZVideoAd.IsAvailable() && bool_){
-				bool_=false;
+			// Polled every frame so the video shows as soon as it loads after ShowVideo;
+			// videoRequested is cleared first so each request shows at most once.
+			if(HZVideoAd.IsAvailable() && videoRequested){
+				videoRequested=false;
 				HZVideoAd.Show();
 			}	
-			if(HZIncentivizedAd.IsAvailable() && incentive_){
-				incentive_=false;
+			if(HZIncentivizedAd.IsAvailable() && incentiveRequested){
+				incentiveRequested=false;
 				HZIncentivizedAd.Show();
 			}
 		}
@@ -46,7 +46,7 @@ public partial class heyzap_meditation : MonoBehaviour
 		{
 			// Arms the Update poll before the fetch, so a video that loads at any later frame is
 			// still shown.
-			bool_=true;			
+			videoRequested=true;			
 			HZVideoAd.Fetch();		
 		}
 		
@@ -58,7 +58,7 @@ public partial class heyzap_meditation : MonoBehaviour
 			if(HZIncentivizedAd.IsAvailable())
 				HZIncentivizedAd.Show();					
 			else
-				incentive_=true;
+				incentiveRequested=true;
 		}
 		
 		public void TestSuit()
