@@ -58,18 +58,18 @@ public class UIManager : MonoBehaviour
 			if (inGamePlayPanel.gameObject.activeSelf)
 			{
 				OnPause ();
-				// The flag is set at least one frame later, so the same Escape press that opens
+				// canResume is set at least one frame later, so the same Escape press that opens
 				// the pause panel does not also reach the resume check below.
-				StartCoroutine ("FalseBooleanValue");
+				StartCoroutine ("AllowResume");
 			}
 			if (levelPanel.alpha == 1)
 			{
 				OnBack ();
 			}
-			if (pausePanel.gameObject.activeSelf && flag)
+			if (pausePanel.gameObject.activeSelf && canResume)
 			{
 				OnContinue ();
-				flag = false;
+				canResume = false;
 			}
 			if (setting.gameObject.activeSelf)
 			{
@@ -124,10 +124,10 @@ public class UIManager : MonoBehaviour
 		bikeSelectionPanel.gameObject.SetActive (true);
 	}
 
-	IEnumerator FalseBooleanValue()
+	IEnumerator AllowResume()
 	{
 		yield return new WaitForSeconds (0.000001f);
-		flag = true;
+		canResume = true;
 	}
 	public void OnLevelSelect()
 	{	
@@ -337,9 +337,9 @@ public class UIManager : MonoBehaviour
 	public void OnPause()
 	{
 		// A tiny time scale keeps scaled waits running, so the 0.000001-second wait in
-		// FalseBooleanValue lasts about one real second here.
+		// AllowResume lasts about one real second here.
 		Time.timeScale = 0.000001f;
-		flag = false;
+		canResume = false;
 		pausePanel.gameObject.SetActive (true);
 		inGamePlayPanel.gameObject.SetActive (false);
 	}
@@ -581,7 +581,7 @@ public class UIManager : MonoBehaviour
 	public static int currentLevel;
 	DataStore ds;
 	string data;
-	bool flag;
+	bool canResume;
 	public static bool isLeftOrRight;
 	public List<Transform> Bikes;
 	[HideInInspector]
