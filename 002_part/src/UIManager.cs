@@ -135,7 +135,7 @@ public class UIManager : MonoBehaviour
 			currentLevelName = UIButton.current.gameObject.name;
 			// Button names, and the scene names loaded from them, are "Level" followed by the
 			// number, so "Level12" gives 12.
-			currentLevel = (int.Parse (currentLevelName.Substring (5)));
+			currentLevel = int.Parse (currentLevelName.Substring (5));
 
 			loadingpanel.gameObject.SetActive (true);
 			StartCoroutine ("LoadLevel");
@@ -148,7 +148,7 @@ public class UIManager : MonoBehaviour
 	IEnumerator LoadLevel()
 	{
 		levelDisplay.text = "Level " + currentLevel;
-		AsyncOperation async = Application.LoadLevelAsync (currentLevelName);
+		Application.LoadLevelAsync (currentLevelName);
 		// The bar does not follow the async load. It rises by at most half a unit per second, so
 		// it takes at least two seconds to fill.
 		while (loadingSlider.value != 1)
@@ -219,7 +219,7 @@ public class UIManager : MonoBehaviour
 		loadingpanel.gameObject.SetActive (true);
 		levelCompletePanel.alpha = 0;
 		// The number is read again from the name and then increased, so "Level7" loads "Level8".
-		currentLevel = (int.Parse (currentLevelName.Substring (5)));
+		currentLevel = int.Parse (currentLevelName.Substring (5));
 		currentLevel++;
 		currentLevelName = "Level" + currentLevel;
 		Debug.Log ("OnNext");
