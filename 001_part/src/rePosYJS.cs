@@ -13,15 +13,7 @@ public class rePosYJS : MonoBehaviour
 		
 		public void Awake()
 		{
-		Vector3 loc = this.transform.position;
-		loc.x = -623f;
-		this.transform.position = loc;
-		loc = this.transform.position;
-		loc.y = -290.19f;
-		this.transform.position = loc;
-		loc = this.transform.position;
-		loc.z = 0;
-		this.transform.position = loc;		
+		this.transform.position = new Vector3 (-623f, -290.19f, 0);
 		}
 		
 		public void Update()
