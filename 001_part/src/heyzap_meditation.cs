@@ -6,10 +6,6 @@ public partial class heyzap_meditation : MonoBehaviour
 {
 		bool videoRequested, incentiveRequested;
 
-		public heyzap_meditation ()
-		{
-		}
-		
 		public void Start()
 		{
 			HeyzapAds.Start("YOUR_HEYZAP_PUBLISHER_ID",0);

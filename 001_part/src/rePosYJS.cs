@@ -3,10 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class rePosYJS : MonoBehaviour
 {
-		public rePosYJS ()
-		{
-		}
-		
 		public void Start()
 		{
 		}
